@@ -8,7 +8,12 @@ cp src/bin/Debug/net48/* "$dir"
 passed=0 failed=0
 check()
 {
-    if [ "$2" = "$3" ]; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1: '$2', expected '$3'"; fi
+    if [ "$2" = "$3" ]; then
+        passed=$((passed + 1))
+    else
+        failed=$((failed + 1))
+        echo "FAIL: $1: '$2', expected '$3'"
+    fi
 }
 # Starting FixDate.bat ends in Access denied here (no cmd.exe), so the exit status is not checked.
 run()
