@@ -26,10 +26,8 @@ namespace DateChange
 
             using (StreamWriter tw = new StreamWriter(filePath))
             {
-                // DateTime's default string includes the time after the date and follows the
-                // current culture's date format, so the batch line carries both parts in that
-                // format.
-                tw.WriteLine("date " + expectedDate);
+                // The date command takes the date alone, in the current culture's short format.
+                tw.WriteLine("date " + expectedDate.ToShortDateString());
             }
             // Waiting here makes the date change finish before the second script starts.
             Process processMoveDate = Process.Start(filePath);

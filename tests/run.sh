@@ -20,7 +20,7 @@ run()
 {
     MONO_IOMAP=all LC_ALL=C mono "$dir/DateChange.exe" >/dev/null 2>&1
 }
-today="date $(date +%m/%d/%Y) 00:00:00"
+today="date $(date +%m/%d/%Y)"
 check "date.bat beside DateChange.exe" "$(tr -d '\r' <"$dir/date.bat")" "@date /t"
 run
 check "new FixDate.bat" "$(cat "$dir/FixDate.bat")" "$today"
