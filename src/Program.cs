@@ -51,7 +51,7 @@ namespace DateChange
             }
             catch (Exception ex)
             {
-                Console.WriteLine("Exception Occurred :{0},{1}", ex.Message, ex.StackTrace.ToString());
+                Console.WriteLine("Exception Occurred :{0},{1}", ex.Message, ex.StackTrace);
             }
 
         }
